@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Forever : MonoBehaviour {
+	public static Forever newf;
+	
+	// Use this for initialization
+	void Awake() {
+	// Keep the first instance across scene loads; later copies destroy themselves.
+	if(newf)
+		Destroy(gameObject);	
+	else
+		{
+		newf = this;		
+		DontDestroyOnLoad(transform.gameObject);
+		}
+	}
+    void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
