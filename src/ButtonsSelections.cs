@@ -21,6 +21,7 @@ public class ButtonsSelections : MonoBehaviour
 
     public void RightArrow()
     {
+        selectAnimal[count].SetActive(false);
         // Cycles through indexes 0 to 3, so selectAnimal needs at least four entries.
         if (count < 3)
         {
@@ -30,12 +31,14 @@ public class ButtonsSelections : MonoBehaviour
         {
             count = 0;
         }
+        PlayerPrefs.SetInt("SelectedAnimal", count);
         Debug.Log(count);
 
     }
 
     public void LeftArrow()
     {
+        selectAnimal[count].SetActive(false);
         // Going left from 0 wraps to the last index, 3.
         if (count == 0)
         {
@@ -46,6 +49,7 @@ public class ButtonsSelections : MonoBehaviour
         {
          count--;
         }
+        PlayerPrefs.SetInt("SelectedAnimal", count);
         Debug.Log(count);
     }
 }

@@ -135,6 +135,7 @@ public class Enemy2 : MonoBehaviour {
 		
 	IEnumerator Decrease ()
 	{
+		PHS.HealthReduce ();
 		yield return new WaitForSeconds (3f);
 		
 		isHit = false;

@@ -62,7 +62,7 @@ public class EnemyEnhance : MonoBehaviour {
 
 
 		// Chasing, wandering and the hit gate run only while the game is neither over nor paused.
-		if (GamePlayScript.IsgameOver == false && GamePlayScript.IsGamePaused == false) {
+		if (GamePlayScript.IsgameOver == false && GamePlayButtons.isGamePaused == false) {
 			RandomLocationGenerator ();
 
 			if (isSeen) {
@@ -149,6 +149,7 @@ public class EnemyEnhance : MonoBehaviour {
 
 	private IEnumerator WaitForDecreaseScore()
 	{
+		HPS.HealthReduce();
 		yield return new WaitForSeconds(1.5f);
 		ishit = false;
 

@@ -18,6 +18,7 @@ public class MainMenuButtons : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
+			Application.Quit();
 		} 
 	}
 
@@ -30,7 +31,7 @@ public class MainMenuButtons : MonoBehaviour {
 
 	public void SoundButton ()
 	{
-		
+		AudioListener.pause = !AudioListener.pause;
 	}
 
 	public void MoreButton ()
