@@ -29,7 +29,7 @@ namespace UnityEngine
 			frame++;
 			time += Time.deltaTime;
 			var behaviours = scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
-			foreach (var b in behaviours.Where (b => !b.awoken)) {
+			foreach (var b in behaviours.Where (b => !b.awoken && b)) {
 				b.awoken = true;
 				b.Call ("Awake");
 			}
