@@ -175,7 +175,7 @@ namespace UnityEngine
 			new Ray (transform.position + transform.rotation * new Vector3 (position.x, position.y, 0), transform.forward);
 	}
 
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { PlayNow }
 
 	public class AnimationState
 	{
