@@ -117,8 +117,7 @@ namespace UnityEngine
 	{
 		public Vector3 size = new Vector3 (1, 1, 1);
 
-		internal static IEnumerable<BoxCollider> all =>
-			Engine.scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<BoxCollider> ()).Where (b => b.enabled).ToList ();
+		internal static IEnumerable<BoxCollider> all => Engine.activeComponents.OfType<BoxCollider> ().Where (b => b.enabled).ToList ();
 
 		internal bool Holds (Vector3 point) => Enumerable.Range (0, 3).All (i => Math.Abs (point[i] - transform.position[i]) <= size[i] / 2);
 

@@ -23,22 +23,23 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		internal static int frame;
 		internal static double time;
+		internal static IEnumerable<Component> activeComponents => scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components);
 
 		public static void Frame ()
 		{
 			frame++;
 			time += Time.deltaTime;
-			var behaviours = scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			var behaviours = activeComponents.OfType<MonoBehaviour> ().ToList ();
 			foreach (var b in behaviours.Where (b => !b.awoken && b)) {
 				b.awoken = true;
 				b.Call ("Awake");
 			}
-			foreach (var b in behaviours.Where (b => !b.started && b.enabled && b && b.gameObject.activeInHierarchy)) {
+			foreach (var b in behaviours.Where (b => !b.started && b.runs)) {
 				b.started = true;
 				if (b.Call ("Start") is IEnumerator routine)
 					b.StartCoroutine (routine);
 			}
-			foreach (var b in behaviours.Where (b => b.started && b.enabled && b && b.gameObject.activeInHierarchy))
+			foreach (var b in behaviours.Where (b => b.started && b.runs))
 				b.Call ("Update");
 			// Newest first, so a coroutine waiting on a nested one resumes in the frame that ends it.
 			foreach (var c in coroutines.AsEnumerable ().Reverse ().ToList ())
@@ -110,8 +111,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static Object FindObjectOfType (Type type) =>
-			Engine.scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components).FirstOrDefault (type.IsInstanceOfType);
+		public static Object FindObjectOfType (Type type) => Engine.activeComponents.FirstOrDefault (type.IsInstanceOfType);
 	}
 
 	public sealed class GameObject : Object
@@ -169,6 +169,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
+		internal bool runs => enabled && this && gameObject.activeInHierarchy;
 
 		internal object Call (string method, params object[] args) =>
 			GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
