@@ -74,7 +74,7 @@ public class Enemy2 : MonoBehaviour {
 			transform.position = Vector3.MoveTowards (transform.position, Target.position, (4) * (Time.deltaTime));
 			isBulletShoot = true;
 
-		} else {
+		} else if (CalculateDistance (transform.position, Target.position) <= farDist) {
 			GetComponent<Animation> ().CrossFade ("2LegsClawsAttackR", 0.3f);
 		}
 

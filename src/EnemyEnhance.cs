@@ -163,8 +163,9 @@ public class EnemyEnhance : MonoBehaviour {
 		if (hit.collider.name != "GreenTerrain" && Detect == false && hit.collider.tag != "Player" && hit.collider.tag != "Car") {
 			Debug.Log ("Changing Position due to" + hit.collider.name);
 			Iscollided = true;
-			// The turn point lies on the world X axis, with x between -200 and 199.
-			Vector3 NewDirection = new Vector3 (UnityEngine.Random.Range (-200, 200), 0, 0);
+			// The turn point lies on the world X axis at the zombie's own height, with x between
+			// -200 and 199.
+			Vector3 NewDirection = new Vector3 (UnityEngine.Random.Range (-200, 200), transform.position.y, 0);
 			StartCoroutine (PositionReset ());
 			Detect = true;
 			BoundLook = NewDirection;

@@ -36,9 +36,11 @@ public class InteligentEnemy : MonoBehaviour {
 			if (Physics.Raycast(transform.position+transform.right * 7, transform.forward, range))
 			{
 				// Either feeler, offset 7 units sideways, hitting within range flags an obstacle
-				// and turns right at rotationSpeed degrees per second.
+				// and turns away from it at rotationSpeed degrees per second; with both hitting,
+				// both turn right.
 				isThereAnyThing = true;
-				transform.Rotate (Vector3.up * Time.deltaTime * rotationSpeed);
+				float turn = Physics.Raycast(transform.position-transform.right * 7, transform.forward, range) ? rotationSpeed : -rotationSpeed;
+				transform.Rotate (Vector3.up * Time.deltaTime * turn);
 			}
 			//-----Left Side
 			if (Physics.Raycast(transform.position-transform.right * 7, transform.forward, range))

@@ -59,6 +59,17 @@ public class BehaviourTests : SceneTest
 	}
 
 	[Fact]
+	public void InteligentEnemyTurnsLeftFromABoxThatOnlyItsRightFeelerHits ()
+	{
+		var enemy = At ("Enemy", 0, 0);
+		enemy.AddComponent<Animation> ();
+		enemy.AddComponent<InteligentEnemy> ().target = At ("Target", 0, 100);
+		At ("Rock", 8, 40).AddComponent<BoxCollider> ().size = new Vector3 (4, 4, 2);
+		Engine.Run (1);
+		Assert.True (enemy.transform.forward.x < 0);
+	}
+
+	[Fact]
 	public void RandomSpawnerPutsOneOfItsEnemiesAtItsPositionAfter5To15Seconds ()
 	{
 		var spawner = At ("Spawner", 5, 5).AddComponent<RandomSpawner> ();

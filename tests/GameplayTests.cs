@@ -107,6 +107,7 @@ public class GameplayTests : SceneTest
 	{
 		var enemy = bear.AddComponent<Enemy2> ();
 		enemy.Myself = bear.transform;
+		enemy.animationPlay = "walk";
 		enemy.farDist = 10;
 		enemy.target2 = new GameObject ("Target2").transform;
 		enemy.target2.position = new Vector3 (0, 0, 60);
@@ -139,6 +140,7 @@ public class GameplayTests : SceneTest
 		var (level, bear) = LevelWith ("Bear", 30);
 		AddEnemy2 (bear);
 		Engine.Frame ();
+		Assert.True (bear.GetComponent<Animation> ().IsPlaying ("walk"));
 		Input.Click ();
 		Engine.Run (1);
 		Assert.True (bear.transform.position.z > 33);
