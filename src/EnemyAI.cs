@@ -51,20 +51,17 @@ public class EnemyAI : MonoBehaviour {
 			StartCoroutine ( BloodSpriteOnOff ());
 		}
 
-		Transform rayRightStart = transform;
-		Transform rayLeftStart = transform;
-		
 		// Two forward rays, 7 units to each side and 80 long, flag an obstacle; a hit on one
 		// alone turns away from it at 15 degrees per second, and both together turn right at 30.
-		if(Physics.Raycast(rayRightStart.position + transform.right * 7, transform.forward, range))
+		if(Physics.Raycast(transform.position + transform.right * 7, transform.forward, range))
 		{
 			
 			isThereAnyThing = true;
-			float turn = Physics.Raycast (rayLeftStart.position - transform.right * 7, transform.forward, range) ? rotationSpeed : -rotationSpeed;
+			float turn = Physics.Raycast (transform.position - transform.right * 7, transform.forward, range) ? rotationSpeed : -rotationSpeed;
 			transform.Rotate(Vector3.up * Time.deltaTime * turn);
 		}
 		
-		if (Physics.Raycast (rayLeftStart.position - transform.right * 7, transform.forward, range)) {
+		if (Physics.Raycast (transform.position - transform.right * 7, transform.forward, range)) {
 			
 			isThereAnyThing = true;
 			transform.Rotate (Vector3.up * Time.deltaTime * rotationSpeed);
