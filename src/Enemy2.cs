@@ -71,7 +71,7 @@ public class Enemy2 : MonoBehaviour {
 			Debug.Log ("Shooted");
 			Target = target2;
 			transform.GetComponent<Animation> ().Play ("run");
-			transform.position = Vector3.MoveTowards (transform.position, Target.position, (4) * (Time.deltaTime));
+			transform.position = Vector3.MoveTowards (transform.position, Target.position, 4 * Time.deltaTime);
 			isBulletShoot = true;
 
 		} else if (CalculateDistance (transform.position, Target.position) <= farDist) {
@@ -88,7 +88,7 @@ public class Enemy2 : MonoBehaviour {
 					fireSpark.gameObject.SetActive (false);
 				}
 				if (!isPlayerStationary) {
-					transform.position = Vector3.MoveTowards (transform.position, Target.position, (0.9f) * (Time.deltaTime));
+					transform.position = Vector3.MoveTowards (transform.position, Target.position, 0.9f * Time.deltaTime);
 				}
 
 				transform.LookAt (target1);
@@ -126,11 +126,9 @@ public class Enemy2 : MonoBehaviour {
 		
 	}
 
-	public float CalculateDistance (Vector3 Zombies, Vector3 target)
+	public float CalculateDistance (Vector3 position, Vector3 target)
 	{
-		float dist = Vector3.Distance (Zombies, target);
-
-		return dist;
+		return Vector3.Distance (position, target);
 	}
 		
 	IEnumerator Decrease ()

@@ -90,7 +90,7 @@ public class EnemyEnhance : MonoBehaviour {
 
 				}
 				Myself.GetComponent<Animation>().CrossFade("walk", 0.3f);
-				isSeen = (false);
+				isSeen = false;
 			
 				MoveSmoothly (BoundLook);
 			}
@@ -98,7 +98,7 @@ public class EnemyEnhance : MonoBehaviour {
 			else {
 				// Within 35 units this only sets isSeen, so the chase starts on the next frame and
 				// continues until the distance reaches 35 again.
-				isSeen =(true);
+				isSeen = true;
 			}
 
 			// ishit starts the timed coroutine at most once every 1.5 seconds while within 3.5
@@ -140,11 +140,9 @@ public class EnemyEnhance : MonoBehaviour {
 		}
 
 
-		public float CalculateDistance(Vector3 Zombies, Vector3 target)
+		public float CalculateDistance(Vector3 position, Vector3 target)
 		{
-			float distance = Vector3.Distance(Zombies, target);
-			return distance;
-
+			return Vector3.Distance(position, target);
 		}
 
 	private IEnumerator WaitForDecreaseScore()
